@@ -1,0 +1,35 @@
+using UnityEngine;
+using UnityStandardAssets.CrossPlatformInput;
+
+
+public class Lev4select : MonoBehaviour
+{
+   public GameObject view1;
+     public GameObject view2;
+     public GameObject Levelfour;
+     public GameObject Cam;
+     public GameObject OBS;
+     public AudioSource CarStart;
+    public AudioSource CarDrive;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        if (CrossPlatformInputManager.GetButtonDown("Level4"))
+        {
+            OBS.SetActive(false);
+            view2.SetActive(true);
+            view1.SetActive(false);
+            Levelfour.SetActive(true);
+            Cam.SetActive(false);
+            CarStart.Play();
+            CarDrive.Play();
+        }
+    }
+}

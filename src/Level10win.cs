@@ -1,0 +1,68 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using UnityStandardAssets.CrossPlatformInput;
+
+
+public class Level10win : MonoBehaviour
+{
+    public string cube1;
+    public GameObject view1;
+    public GameObject TheLevel;
+    public GameObject Cam;
+    public GameObject Car;
+    public AudioSource CarSound;
+    public AudioSource yaaaayLast;
+    public Text myText;
+    public Text myText2;
+    public Text myText3;
+    public GameObject thedisact;
+    Vector3 startpos;
+    Quaternion startrot;
+    public GameObject OBS;
+
+    void OnTriggerEnter(Collider other)
+    {
+        if (other.gameObject.tag == cube1) 
+        {
+        myText.text = "Well done!";
+        myText2.text = "The Z Village  Soon!!!";
+        myText3.text = "LICENSE STAGE 1";
+        OBS.SetActive(true);
+        Car.transform.position = startpos;
+        Car.transform.rotation = startrot;
+        Cam.SetActive(true);
+        StartCoroutine(waits());
+        TheLevel.SetActive(false);
+        view1.SetActive(true);
+        CarSound.Stop();
+        yaaaayLast.Play();
+        Debug.Log("yessss");
+        SaveManager.Instance.levelsaverrr(thedisact);
+        }
+       else
+       {
+           return;
+       }
+    }
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        startpos = Car.transform.position;
+        startrot = Car.transform.rotation;
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+
+    IEnumerator waits()
+    {
+        yield return new WaitForSeconds(1f);
+        OBS.SetActive(false);
+    }
+}

@@ -60,7 +60,7 @@ public class Dot_Truck_Controller : MonoBehaviour
 
         if(brake >0.001)
             {
-                BrakeSound.Play();
+                if (!BrakeSound.isPlaying) BrakeSound.Play();
                 brake = maxMotorTorque;
                 motor = 0;
             }else

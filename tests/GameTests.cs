@@ -74,7 +74,8 @@ public class GameTests
         Assert.All(new[] { front.leftWheel, front.rightWheel, rear.leftWheel, rear.rightWheel },
             w => Assert.Equal(truck.maxMotorTorque, w.brakeTorque));
         Assert.Equal(0, rear.leftWheel.motorTorque);
-        Assert.True(s.Sounds["BrakeSound"].isPlaying);
+        s.Play("");
+        Assert.Equal(1f, s.Sounds["BrakeSound"].time);
     }
 
     [Fact]

@@ -107,8 +107,11 @@ namespace UnityEngine
 
     public class AudioSource : Component
     {
+        float started;
         public bool isPlaying { get; private set; }
-        public void Play() => isPlaying = true;
+        // Seconds played since the last Play(), which starts the clip over.
+        public float time => isPlaying ? Time.time - started : 0f;
+        public void Play() { isPlaying = true; started = Time.time; }
         public void Stop() => isPlaying = false;
     }
 

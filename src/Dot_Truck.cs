@@ -88,10 +88,9 @@ public class Dot_Truck_Controller : MonoBehaviour
             // steer
             if(item.steering)
             {
-                WheelCollider leftWheel = item.leftWheel;
                 float angle = ( item.reverseTurn ? -1 : 1 ) * steering;
                 item.rightWheel.steerAngle = angle;
-                leftWheel.steerAngle = angle;
+                item.leftWheel.steerAngle = angle;
             }
             // drive
             if(item.motor)
